@@ -83,7 +83,7 @@ public abstract class Panel : IDisposable
     protected static void Feed(params string[] fields)
     {
         Assert.Equal(0, SimFeed.Main(fields));
-        Run(300);
+        Run(400);
     }
 
     protected static void Run(int milliseconds)
