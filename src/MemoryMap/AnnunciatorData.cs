@@ -1,6 +1,6 @@
 namespace MemoryMap
 {
-    public static class AnnunciatorData
+    public sealed class AnnunciatorData : DataBlock<AnnunciatorData.Fields>
     {
         public struct Fields
         {
@@ -14,24 +14,6 @@ namespace MemoryMap
             public float HydrPressure;
             public float Engine1OilPressLow;
             public float Engine1Fire;
-        }
-
-        public static Fields data;
-        static readonly DataBlock<Fields> block = new DataBlock<Fields>("AnnunciatorData");
-
-        public static void openOrCreate()
-        {
-            block.openOrCreate();
-        }
-
-        public static void initialize()
-        {
-            block.initialize();
-        }
-
-        public static void read()
-        {
-            data = block.read();
         }
     }
 }

@@ -5,26 +5,22 @@ using System.Runtime.InteropServices;
 namespace MemoryMap
 {
     /// <summary>
-    /// One of the simulator's data blocks, laid out as the struct T: a memory map backed by a file in
-    /// the system temp folder that is named after the block, so that the simulator's bridge can write
-    /// it from another process.
+    /// One of the simulator's data blocks, laid out as the struct T that the block class declares: a
+    /// memory map backed by a file in the system temp folder that is named after the block class, so
+    /// that the simulator's bridge can write it from another process.
     /// </summary>
-    public sealed class DataBlock<T> where T : struct
+    public abstract class DataBlock<T> where T : struct
     {
-        readonly string path;
-        MemoryMappedFile map;
-        MemoryMappedViewAccessor view;
-
-        public DataBlock(string name)
-        {
-            path = Path.Combine(Path.GetTempPath(), name);
-        }
+        public static T data;
+        static MemoryMappedFile map;
+        static MemoryMappedViewAccessor view;
 
         /// <summary>
         /// Opens the block, or creates it with every field at 0.
         /// </summary>
-        public void openOrCreate()
+        public static void openOrCreate()
         {
+            string path = Path.Combine(Path.GetTempPath(), typeof(T).DeclaringType.Name);
             FileStream file = new FileStream(path, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
             if (file.Length < Marshal.SizeOf(typeof(T)))
             {
@@ -33,16 +29,14 @@ namespace MemoryMap
             map = MemoryMappedFile.CreateFromFile(file, null, 0, MemoryMappedFileAccess.ReadWrite, null, HandleInheritability.None, false);
         }
 
-        public void initialize()
+        public static void initialize()
         {
             view = map.CreateViewAccessor(0, Marshal.SizeOf(typeof(T)), MemoryMappedFileAccess.Read);
         }
 
-        public T read()
+        public static void read()
         {
-            T data;
             view.Read(0, out data);
-            return data;
         }
     }
 }

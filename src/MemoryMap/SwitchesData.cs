@@ -1,28 +1,10 @@
 namespace MemoryMap
 {
-    public static class SwitchesData
+    public sealed class SwitchesData : DataBlock<SwitchesData.Fields>
     {
         public struct Fields
         {
             public float LandingLightsOn;
-        }
-
-        public static Fields data;
-        static readonly DataBlock<Fields> block = new DataBlock<Fields>("SwitchesData");
-
-        public static void openOrCreate()
-        {
-            block.openOrCreate();
-        }
-
-        public static void initialize()
-        {
-            block.initialize();
-        }
-
-        public static void read()
-        {
-            data = block.read();
         }
     }
 }

@@ -18,8 +18,8 @@ public static class SimFeed
             string[] setting = arg.Split('=');
             string[] names = setting[0].Split('.');
             Type block = typeof(MemoryMap.EnviroData).Assembly.GetType("MemoryMap." + names[0]);
-            FieldInfo data = block == null ? null : block.GetField("data");
-            FieldInfo field = data == null || names.Length != 2 ? null : data.FieldType.GetField(names[1]);
+            Type layout = block == null ? null : block.GetNestedType("Fields");
+            FieldInfo field = layout == null || names.Length != 2 ? null : layout.GetField(names[1]);
             float value;
             if (field == null || setting.Length != 2 || !float.TryParse(setting[1], NumberStyles.Float, CultureInfo.InvariantCulture, out value))
             {
@@ -29,11 +29,11 @@ public static class SimFeed
             }
             using (FileStream file = new FileStream(Path.Combine(Path.GetTempPath(), names[0]), FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite))
             {
-                if (file.Length < Marshal.SizeOf(data.FieldType))
+                if (file.Length < Marshal.SizeOf(layout))
                 {
-                    file.SetLength(Marshal.SizeOf(data.FieldType));
+                    file.SetLength(Marshal.SizeOf(layout));
                 }
-                file.Position = Marshal.OffsetOf(data.FieldType, field.Name).ToInt64();
+                file.Position = Marshal.OffsetOf(layout, field.Name).ToInt64();
                 file.Write(BitConverter.GetBytes(value), 0, 4);
             }
         }

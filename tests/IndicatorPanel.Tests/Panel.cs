@@ -35,7 +35,7 @@ public abstract class Panel : IDisposable
         }
         ApplicationSettings.dataFilePath = Path.Combine(Path.GetTempPath(), "IndicatorPanel.Tests." + Guid.NewGuid()) + Path.DirectorySeparatorChar;
         Directory.CreateDirectory(ApplicationSettings.dataFilePath);
-        foreach (Type block in typeof(MemoryMap.EnviroData).Assembly.GetTypes().Where(t => t.Namespace == "MemoryMap" && t.GetField("data") != null))
+        foreach (Type block in typeof(MemoryMap.EnviroData).Assembly.GetTypes().Where(t => t.Namespace == "MemoryMap" && t.GetNestedType("Fields") != null))
         {
             File.Delete(Path.Combine(Path.GetTempPath(), block.Name));
         }
