@@ -78,7 +78,8 @@ namespace Utility
 
         static int keyLine(List<string> lines, int start, string key)
         {
-            for (int i = start + 1; i < sectionEnd(lines, start); i++)
+            int end = sectionEnd(lines, start);
+            for (int i = start + 1; i < end; i++)
             {
                 int split = lines[i].IndexOf('=');
                 if (split > 0 && string.Equals(lines[i].Substring(0, split).Trim(), key, StringComparison.OrdinalIgnoreCase))
