@@ -946,7 +946,7 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
                     switchWindow3((double)AnnunciatorData.data.AutoPilotDisconnect);
                     switchWindow4((double)AnnunciatorData.data.AutoPilotTrimFail);
                     switchWindow8((double)AnnunciatorData.data.CabinDoorOpen);
-                    switchWindow8((double)AnnunciatorData.data.LowFuel);
+                    switchWindow9((double)AnnunciatorData.data.LowFuel);
                     switchWindow10(AnnunciatorData.data.Inverter1Off);
                     switchWindow12(AnnunciatorData.data.Engine1Chip);
                     switchWindow13(FailureData.data.PitotTube1Blocked);
@@ -954,7 +954,7 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
                     // lights the lamp. A reading of 1 gives 0 and leaves it dark.
                     switchWindow14(1f - AcfSystemsData.data.Battery1PowerOn);
                     switchWindow15(AnnunciatorData.data.Engine1GeneratorOff);
-                    switchWindow15(FailureData.data.PitotTube2Blocked);
+                    switchWindow16(FailureData.data.PitotTube2Blocked);
                     switchWindow17(AnnunciatorData.data.HydrPressure);
                     //Pressure Limit Switch
                     if (EngineData.data.TransOilPress > 0 && EngineData.data.TransOilPress < 1)
