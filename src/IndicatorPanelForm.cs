@@ -212,20 +212,23 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
     }
     private void IndicatorPanelForm_KeyDown(object sender, KeyEventArgs e)
     {
-        // Keys other than + and - leave the step at 0, but still rewrite the same size and save
-        // the ini.
-        double step_size = 0;
-        if (e.KeyCode == Keys.Add)
+        // Key zoom, like the wheel, only works while the instrument is unlocked. Keys other than
+        // + and - leave the step at 0, but still rewrite the same size and save the ini.
+        if (resizeEnabled == false)
         {
-            step_size = 0.0075;
+            double step_size = 0;
+            if (e.KeyCode == Keys.Add)
+            {
+                step_size = 0.0075;
+            }
+            else if (e.KeyCode == Keys.Subtract)
+            {
+                step_size =- 0.0075;
+            }
+            Z += step_size;
+            scaleInstrument(Z);
+            scaleSaveINI();
         }
-        else if (e.KeyCode == Keys.Subtract)
-        {
-            step_size =- 0.0075;
-        }
-        Z += step_size;
-        scaleInstrument(Z);
-        scaleSaveINI();
     }
 
     private void scaleSaveINI()
