@@ -306,7 +306,7 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
 
     }
 
-    private void ConfigurationWindow_Load(object sender, EventArgs e)
+    private void IndicatorPanelForm_Load(object sender, EventArgs e)
     {
         // The names must match the object names in the instrument model. A missing name gives
         // null, and a later Visible set will throw.
@@ -367,13 +367,13 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
 
         // The bezel group must already be resolved above, because this call reads and sets
         // dayMode.Visible.
-        toggleBezelToolStripMenu();
+        applyBezelSetting();
         addWidgetToolTips();
         // This restores the saved position, lock state and zoom before the timers start.
         readSaveINI();
         // The memory maps are opened here before timer1 is enabled, so the first tick has blocks
         // to read. Any read that still fails is swallowed in timer1_Tick.
-        readPeriscopeINI();
+        openMemoryMaps();
 
         if (InstrumentSettings.lockInstrument)
         {
@@ -388,7 +388,7 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
         timerSolid.Enabled = true;
     }
 
-    private void toggleBezelToolStripMenu()
+    private void applyBezelSetting()
     {
         // A Bezel_is_On entry in the ini overrides InstrumentSettings.showBezel. A Checked menu
         // item marks that the ini value is in use.
@@ -422,7 +422,7 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
         Instrument_Widget.Instrument.Recalculate();
     }
 
-    private void readPeriscopeINI()
+    private void openMemoryMaps()
     {
         //Read Memory Map
         EnviroData.openOrCreate();
@@ -441,7 +441,7 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
     #endregion
 
     #region Resize Instrument
-    private void ConfigurationWindow_MouseDown(object sender, MouseEventArgs e)
+    private void IndicatorPanelForm_MouseDown(object sender, MouseEventArgs e)
     {
         //Determine which object was hit during mouse down event
         PerpetuumSoft.Instrumentation.Model.Element instrument_object;
@@ -476,7 +476,7 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
         }
         else if (String.Compare(instrument_object.Name, "BezelBounds") == 0)
         {
-            goToNightMode(true);
+            lampTest(true);
 
         }
     }
@@ -486,7 +486,7 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
     /// light. False drives them with the close value (2.0), so all go dark. It does nothing while
     /// instrument power is off.
     /// </summary>
-    private void goToNightMode(bool onOff)
+    private void lampTest(bool onOff)
     {
         if (instrumentPowerOn == true)
         {
@@ -876,13 +876,13 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
         return value.ToString();
     }
 
-    private void ConfigurationWindow_MouseUp(object sender, MouseEventArgs e)
+    private void IndicatorPanelForm_MouseUp(object sender, MouseEventArgs e)
     {
         Cursor = Cursors.Default;
         // Releasing the mouse ends a lamp test that was started by pressing the bezel.
         if (instrumentActive == true)
         {
-            goToNightMode(false);
+            lampTest(false);
         }
     }
 
@@ -895,9 +895,9 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
 
     private void toggleBezelToolStripMenuItem_Click(object sender, EventArgs e)
     {
-        // The ini value is chosen from the menu text that toggleBezelToolStripMenu set last time.
+        // The ini value is chosen from the menu text that applyBezelSetting set last time.
         // If no branch matches, the Instrument_Bezel section is written with null key and value.
-        // toggleBezelToolStripMenu then re-reads the result.
+        // applyBezelSetting then re-reads the result.
         if (toggleBezelToolStripMenuItem.Checked == true && toggleBezelToolStripMenuItem.Text == "Show Outer Bezel")
         {
             IniFiles.WriteInstrumentIni("Instrument_Bezel", "Bezel_is_On", false.ToString());
@@ -911,7 +911,7 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
             //There is no ini value is set.
             IniFiles.WriteInstrumentIni("Instrument_Bezel", null, null);
         }
-        toggleBezelToolStripMenu();
+        applyBezelSetting();
     }
 
     /// <summary>
@@ -1101,8 +1101,8 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
         this.Instrument_Widget.SliderName = "Slider1";
         this.Instrument_Widget.TabIndex = 1;
         this.Instrument_Widget.KeyDown += new System.Windows.Forms.KeyEventHandler(this.IndicatorPanelForm_KeyDown);
-        this.Instrument_Widget.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConfigurationWindow_MouseDown);
-        this.Instrument_Widget.MouseUp += new System.Windows.Forms.MouseEventHandler(this.ConfigurationWindow_MouseUp);
+        this.Instrument_Widget.MouseDown += new System.Windows.Forms.MouseEventHandler(this.IndicatorPanelForm_MouseDown);
+        this.Instrument_Widget.MouseUp += new System.Windows.Forms.MouseEventHandler(this.IndicatorPanelForm_MouseUp);
         // 
         // contextMenuStrip1
         // 
@@ -1195,10 +1195,10 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
         this.TopMost = true;
         this.TransparencyKey = System.Drawing.Color.DarkSlateGray;
         this.Deactivate += new System.EventHandler(this.IndicatorPanelForm_Deactivate);
-        this.Load += new System.EventHandler(this.ConfigurationWindow_Load);
+        this.Load += new System.EventHandler(this.IndicatorPanelForm_Load);
         this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.IndicatorPanelForm_KeyDown);
-        this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConfigurationWindow_MouseDown);
-        this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.ConfigurationWindow_MouseUp);
+        this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.IndicatorPanelForm_MouseDown);
+        this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.IndicatorPanelForm_MouseUp);
         this.contextMenuStrip1.ResumeLayout(false);
         this.ResumeLayout(false);
     }
