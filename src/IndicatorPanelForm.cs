@@ -22,7 +22,7 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
     public static extern bool ReleaseCapture();
 
     public string[] commandLineArgs = System.Environment.GetCommandLineArgs();
-    bool resizeEnabled;
+    bool instrumentLocked;
     double Z = 1.0;
 
     #region Rectangle Declarations
@@ -136,7 +136,7 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
     /// This is true only while a lamp test is running. It stops data updates from overwriting the
     /// test.
     /// </summary>
-    bool instrumentActive = false;
+    bool lampTestRunning = false;
     #endregion
 
     #region Instrument Method Declarations
@@ -200,7 +200,7 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
     {
         // Wheel zoom only works while the instrument is unlocked. Each step is saved to the ini at
         // once.
-        if (resizeEnabled == false)
+        if (instrumentLocked == false)
         {
             // A standard wheel notch has a Delta of 120, which gives 120 / 1000 / 16 = 0.0075.
             // That is the same step the + and - keys use, so both inputs zoom at the same rate.
@@ -214,7 +214,7 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
     {
         // Key zoom, like the wheel, only works while the instrument is unlocked. Keys other than
         // + and - leave the step at 0, but still rewrite the same size and save the ini.
-        if (resizeEnabled == false)
+        if (instrumentLocked == false)
         {
             double step_size = 0;
             if (e.KeyCode == Keys.Add)
@@ -247,7 +247,7 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
         IniFiles.WriteInstrumentIni("Generic_Instrument_Settings", "Screen", screenNum.ToString());
         IniFiles.WriteInstrumentIni("Generic_Instrument_Settings", "Location_X", rel_x.ToString());
         IniFiles.WriteInstrumentIni("Generic_Instrument_Settings", "Location_Y", rel_y.ToString());
-        IniFiles.WriteInstrumentIni("Generic_Instrument_Settings", "resizeEnabled", enableScalingToolStripMenuItem.Checked.ToString());
+        IniFiles.WriteInstrumentIni("Generic_Instrument_Settings", "resizeEnabled", lockInstrumentToolStripMenuItem.Checked.ToString());
         // Z is written with the current culture's format. Double.Parse in readSaveINI reads it
         // back with the same culture.
         IniFiles.WriteInstrumentIni("Instrument_Scaling", "Zoom Scale", Z.ToString());
@@ -282,15 +282,15 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
             {
                 // InstrumentSettings.lockInstrument always forces the locked state, whatever the
                 // ini says.
-                resizeEnabled = (bool.Parse(IniFiles.ReadInstrumentIni("Generic_Instrument_Settings", "resizeEnabled")) || InstrumentSettings.lockInstrument);
+                instrumentLocked = (bool.Parse(IniFiles.ReadInstrumentIni("Generic_Instrument_Settings", "resizeEnabled")) || InstrumentSettings.lockInstrument);
             }
             else
             {
                 //Default value if no ini value set:
-                resizeEnabled = false;
+                instrumentLocked = false;
             }
             // The menu check mark is kept in step with the lock state read from the ini.
-            enableScalingToolStripMenuItem.Checked = resizeEnabled;
+            lockInstrumentToolStripMenuItem.Checked = instrumentLocked;
 
             if (IniFiles.ReadInstrumentIni("Instrument_Scaling", "Zoom Scale") != null)
             {
@@ -453,9 +453,9 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
         {
             if (e.Button == MouseButtons.Left)
             {
-                // When resizeEnabled is true the position is locked, so the press only shows a
+                // While the instrument is locked, the press only shows a
                 // "no" cursor and the window stays put.
-                if (resizeEnabled == true)
+                if (instrumentLocked == true)
                 {
                     System.Windows.Forms.Cursor.Current = Cursors.No;//The instrument is locked to the sim! Hands up! Don't shoot!
                 }
@@ -492,9 +492,9 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
         {
             if (onOff == true)
             {
-                // While instrumentActive is true, timer1 skips its lamp updates. Without that the
+                // While lampTestRunning is true, timer1 skips its lamp updates. Without that the
                 // next data tick would overwrite the test pattern.
-                instrumentActive = true;
+                lampTestRunning = true;
                 switchWindow1(zWindowOpen1);
                 switchWindow2(zWindowOpen2);
                 switchWindow3(zWindowOpen3);
@@ -520,7 +520,7 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
             }
             else
             {
-                instrumentActive = false;
+                lampTestRunning = false;
                 switchWindow1(zWindowClose1);
                 switchWindow2(zWindowClose2);
                 switchWindow3(zWindowClose3);
@@ -880,17 +880,17 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
     {
         Cursor = Cursors.Default;
         // Releasing the mouse ends a lamp test that was started by pressing the bezel.
-        if (instrumentActive == true)
+        if (lampTestRunning == true)
         {
             lampTest(false);
         }
     }
 
-    private void lockUnlockInstrumentToolStripMenuItem_Click(object sender, EventArgs e)
+    private void lockInstrumentToolStripMenuItem_Click(object sender, EventArgs e)
     {
         // The lock state is saved straight away, so a restart keeps it even without a Deactivate.
-        IniFiles.WriteInstrumentIni("Generic_Instrument_Settings", "resizeEnabled", enableScalingToolStripMenuItem.Checked.ToString());
-        resizeEnabled = enableScalingToolStripMenuItem.Checked;
+        IniFiles.WriteInstrumentIni("Generic_Instrument_Settings", "resizeEnabled", lockInstrumentToolStripMenuItem.Checked.ToString());
+        instrumentLocked = lockInstrumentToolStripMenuItem.Checked;
     }
 
     private void toggleBezelToolStripMenuItem_Click(object sender, EventArgs e)
@@ -918,7 +918,7 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
     /// Reset Scale sets the zoom back to 1.0 but does not write it. The ini is updated on the next
     /// Deactivate or zoom step.
     /// </summary>
-    private void toggleScaleToolStripMenuItem_Click(object sender, EventArgs e)
+    private void resetScaleToolStripMenuItem_Click(object sender, EventArgs e)
     {
         Z = 1.0;
         scaleInstrument(Z);
@@ -940,8 +940,8 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
             SwitchesData.read();
             EngineData.read();
             FailureData.read();
-            //Do not run when instrument is active
-            if (instrumentActive == false)
+            //Do not run during a lamp test
+            if (lampTestRunning == false)
             {   
                 if (instrumentPowerOn == true)
                 {
@@ -1028,11 +1028,11 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
         instrumentPowerOn = onOff;
     }
 
-    private void enableScalingToolStripMenuItem_CheckedChanged(object sender, EventArgs e)
+    private void lockInstrumentToolStripMenuItem_CheckedChanged(object sender, EventArgs e)
     {
         // Reset Scale is disabled while the instrument is locked, so a locked size can't be
         // changed from the menu.
-        toggleScaleToolStripMenuItem.Enabled = !enableScalingToolStripMenuItem.Checked;
+        resetScaleToolStripMenuItem.Enabled = !lockInstrumentToolStripMenuItem.Checked;
     }
 
     /// <summary>
@@ -1051,10 +1051,10 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
     private System.ComponentModel.IContainer components;
     private PerpetuumSoft.Instrumentation.Windows.Forms.IndicatorWidget Instrument_Widget;
     private System.Windows.Forms.ContextMenuStrip contextMenuStrip1;
-    private System.Windows.Forms.ToolStripMenuItem enableScalingToolStripMenuItem;
+    private System.Windows.Forms.ToolStripMenuItem lockInstrumentToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem toggleBezelToolStripMenuItem;
     private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
-    private System.Windows.Forms.ToolStripMenuItem toggleScaleToolStripMenuItem;
+    private System.Windows.Forms.ToolStripMenuItem resetScaleToolStripMenuItem;
     private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
     private System.Windows.Forms.ToolStripMenuItem quitToolStripMenuItem;
     private System.Windows.Forms.Timer timer1;
@@ -1075,10 +1075,10 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
         System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(IndicatorPanelForm));
         this.Instrument_Widget = new PerpetuumSoft.Instrumentation.Windows.Forms.IndicatorWidget();
         this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
-        this.enableScalingToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+        this.lockInstrumentToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
         this.toggleBezelToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
         this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
-        this.toggleScaleToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+        this.resetScaleToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
         this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
         this.quitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
         this.timer1 = new System.Windows.Forms.Timer(this.components);
@@ -1108,26 +1108,26 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
         // 
         this.contextMenuStrip1.Font = new System.Drawing.Font("Segoe UI", 9F);
         this.contextMenuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.enableScalingToolStripMenuItem,
+            this.lockInstrumentToolStripMenuItem,
             this.toggleBezelToolStripMenuItem,
             this.toolStripSeparator1,
-            this.toggleScaleToolStripMenuItem,
+            this.resetScaleToolStripMenuItem,
             this.toolStripSeparator2,
             this.quitToolStripMenuItem});
         this.contextMenuStrip1.Name = "contextMenuStrip1";
         this.contextMenuStrip1.Size = new System.Drawing.Size(186, 104);
         // 
-        // enableScalingToolStripMenuItem
+        // lockInstrumentToolStripMenuItem
         // 
-        this.enableScalingToolStripMenuItem.CheckOnClick = true;
-        this.enableScalingToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject("enableScalingToolStripMenuItem.Image")));
-        this.enableScalingToolStripMenuItem.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-        this.enableScalingToolStripMenuItem.Name = "enableScalingToolStripMenuItem";
-        this.enableScalingToolStripMenuItem.Size = new System.Drawing.Size(185, 22);
-        this.enableScalingToolStripMenuItem.Text = "Lock Instrument";
-        this.enableScalingToolStripMenuItem.ToolTipText = "Lock the instrument position and size";
-        this.enableScalingToolStripMenuItem.CheckedChanged += new System.EventHandler(this.enableScalingToolStripMenuItem_CheckedChanged);
-        this.enableScalingToolStripMenuItem.Click += new System.EventHandler(this.lockUnlockInstrumentToolStripMenuItem_Click);
+        this.lockInstrumentToolStripMenuItem.CheckOnClick = true;
+        this.lockInstrumentToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject("lockInstrumentToolStripMenuItem.Image")));
+        this.lockInstrumentToolStripMenuItem.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+        this.lockInstrumentToolStripMenuItem.Name = "lockInstrumentToolStripMenuItem";
+        this.lockInstrumentToolStripMenuItem.Size = new System.Drawing.Size(185, 22);
+        this.lockInstrumentToolStripMenuItem.Text = "Lock Instrument";
+        this.lockInstrumentToolStripMenuItem.ToolTipText = "Lock the instrument position and size";
+        this.lockInstrumentToolStripMenuItem.CheckedChanged += new System.EventHandler(this.lockInstrumentToolStripMenuItem_CheckedChanged);
+        this.lockInstrumentToolStripMenuItem.Click += new System.EventHandler(this.lockInstrumentToolStripMenuItem_Click);
         // 
         // toggleBezelToolStripMenuItem
         // 
@@ -1143,13 +1143,13 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
         this.toolStripSeparator1.Name = "toolStripSeparator1";
         this.toolStripSeparator1.Size = new System.Drawing.Size(182, 6);
         // 
-        // toggleScaleToolStripMenuItem
+        // resetScaleToolStripMenuItem
         // 
-        this.toggleScaleToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject("toggleScaleToolStripMenuItem.Image")));
-        this.toggleScaleToolStripMenuItem.Name = "toggleScaleToolStripMenuItem";
-        this.toggleScaleToolStripMenuItem.Size = new System.Drawing.Size(185, 22);
-        this.toggleScaleToolStripMenuItem.Text = "Reset Scale";
-        this.toggleScaleToolStripMenuItem.Click += new System.EventHandler(this.toggleScaleToolStripMenuItem_Click);
+        this.resetScaleToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject("resetScaleToolStripMenuItem.Image")));
+        this.resetScaleToolStripMenuItem.Name = "resetScaleToolStripMenuItem";
+        this.resetScaleToolStripMenuItem.Size = new System.Drawing.Size(185, 22);
+        this.resetScaleToolStripMenuItem.Text = "Reset Scale";
+        this.resetScaleToolStripMenuItem.Click += new System.EventHandler(this.resetScaleToolStripMenuItem_Click);
         // 
         // toolStripSeparator2
         // 
