@@ -72,7 +72,7 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
     PerpetuumSoft.Instrumentation.Model.Rectangle window22ClosedRectangle;
     #endregion
 
-    #region Z order values
+    #region Lit range values
     /// <summary>
     /// Lower bound of the lit range for each lamp. Passing this value lights the lamp, provided
     /// power is on.
@@ -223,7 +223,7 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
             }
             else if (e.KeyCode == Keys.Subtract)
             {
-                step_size =- 0.0075;
+                step_size = -0.0075;
             }
             Z += step_size;
             scaleInstrument(Z);
@@ -275,9 +275,9 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
             int screen_y_offset = monitor_screen.Bounds.Y;
             // The saved relative offsets are added back onto the chosen monitor's origin to get
             // absolute desktop coordinates.
-            int rel_x = int.Parse(IniFiles.ReadInstrumentIni("Generic_Instrument_Settings", "Location_X")) + screen_x_offset;
-            int rel_y = int.Parse(IniFiles.ReadInstrumentIni("Generic_Instrument_Settings", "Location_Y")) + screen_y_offset;
-            this.Location = new System.Drawing.Point(rel_x, rel_y);
+            int desktop_x = int.Parse(IniFiles.ReadInstrumentIni("Generic_Instrument_Settings", "Location_X")) + screen_x_offset;
+            int desktop_y = int.Parse(IniFiles.ReadInstrumentIni("Generic_Instrument_Settings", "Location_Y")) + screen_y_offset;
+            this.Location = new System.Drawing.Point(desktop_x, desktop_y);
             if (IniFiles.ReadInstrumentIni("Generic_Instrument_Settings", "resizeEnabled") != null)
             {
                 // InstrumentSettings.lockInstrument always forces the locked state, whatever the
@@ -945,11 +945,11 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
             {   
                 if (instrumentPowerOn == true)
                 {
-                    switchWindow2((double)SwitchesData.data.LandingLightsOn);
-                    switchWindow3((double)AnnunciatorData.data.AutoPilotDisconnect);
-                    switchWindow4((double)AnnunciatorData.data.AutoPilotTrimFail);
-                    switchWindow8((double)AnnunciatorData.data.CabinDoorOpen);
-                    switchWindow9((double)AnnunciatorData.data.LowFuel);
+                    switchWindow2(SwitchesData.data.LandingLightsOn);
+                    switchWindow3(AnnunciatorData.data.AutoPilotDisconnect);
+                    switchWindow4(AnnunciatorData.data.AutoPilotTrimFail);
+                    switchWindow8(AnnunciatorData.data.CabinDoorOpen);
+                    switchWindow9(AnnunciatorData.data.LowFuel);
                     switchWindow10(AnnunciatorData.data.Inverter1Off);
                     switchWindow12(AnnunciatorData.data.Engine1Chip);
                     switchWindow13(FailureData.data.PitotTube1Blocked);
@@ -961,15 +961,15 @@ public sealed class IndicatorPanelForm : System.Windows.Forms.Form
                     switchWindow17(AnnunciatorData.data.HydrPressure);
                     //Pressure Limit Switch
                     if (EngineData.data.TransOilPress > 0 && EngineData.data.TransOilPress < 1)
-                        switchWindow18((double)0);
+                        switchWindow18(0);
                     else
-                        switchWindow18((double)1);
+                        switchWindow18(zWindowOpen18);
 
                     //Temperature Limit Switch
                     if (EngineData.data.TransOilTemp > 0 && EngineData.data.TransOilTemp < 1)
-                        switchWindow19((double)0);
+                        switchWindow19(0);
                     else
-                        switchWindow19((double)1);
+                        switchWindow19(zWindowOpen19);
 
                     switchWindow20(AnnunciatorData.data.Engine1OilPressLow);
                     switchWindow22(AnnunciatorData.data.Engine1Fire);
